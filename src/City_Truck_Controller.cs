@@ -136,6 +136,7 @@ public class City_Truck_Controller : MonoBehaviour {
 			leftheadlight2.enabled = true;
 			
 		}
+		StartCoroutine(SpawnCoin());
 		volumeTexture1();
 		
 	}
