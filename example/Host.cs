@@ -128,29 +128,28 @@ public static class Host
         Fill(drive);
     }
 
-    static GameObject Wheels(GameObject truck, string[] names, float mass)
+    /// <summary>Wheel colliders under the script's truck, in the script's fields of their names.</summary>
+    static T Wheels<T>(T script, string[] names, float mass) where T : MonoBehaviour
     {
-        Rigidbody rb = truck.GetComponent<Rigidbody>();
+        Transform truck = script.transform;
+        Rigidbody rb = script.GetComponent<Rigidbody>();
         rb.mass = mass;
         rb.constraints = RigidbodyConstraints.FreezePositionY;
         for (int i = 0; i < names.Length; i++)
         {
             var wheel = new GameObject(names[i]);
-            wheel.transform.position = truck.transform.position + new Vector3(i % 2 == 0 ? -0.9f : 0.9f, -0.5f, 2 - 2 * (i / 2));
-            wheel.transform.parent = truck.transform;
-            wheel.AddComponent<WheelCollider>();
+            wheel.transform.position = truck.position + new Vector3(i % 2 == 0 ? -0.9f : 0.9f, -0.5f, 2 - 2 * (i / 2));
+            wheel.transform.parent = truck;
+            typeof(T).GetField(names[i]).SetValue(script, wheel.AddComponent<WheelCollider>());
         }
-        return truck;
+        return script;
     }
 
     static void City()
     {
         int id = PlayerPrefs.GetInt("carSelected111");
-        player = Wheels(Body(new GameObject(id >= 0 && id <= 5 ? "1" + id : "4"), new Vector3(118, 1.06f, 0), new Vector3(1, 2, 4)),
-            new[] { "l1", "rw1", "l2", "rw2", "l3", "rw3" }, 4);
-        var drive = player.AddComponent<City_Truck_Controller>();
-        foreach (string name in new[] { "l1", "rw1", "l2", "rw2", "l3", "rw3" })
-            typeof(City_Truck_Controller).GetField(name).SetValue(drive, GameObject.Find(name).GetComponent<WheelCollider>());
+        player = Body(new GameObject(id >= 0 && id <= 5 ? "1" + id : "4"), new Vector3(118, 1.06f, 0), new Vector3(1, 2, 4));
+        var drive = Wheels(player.AddComponent<City_Truck_Controller>(), new[] { "l1", "rw1", "l2", "rw2", "l3", "rw3" }, 4);
         drive.Coin_Prefab = Coin();
         drive.main = new GameObject("Main Camera").transform;
         drive.main.position = new Vector3(118, 9, -3.3f);
@@ -172,10 +171,8 @@ public static class Host
     static void WheelTruck()
     {
         string[] wheels = { "FrontLeftWheel", "FrontRightWheel", "MiddleLeftWheel", "MiddleRightWheel", "RearLeftWheel", "RearRightWheel" };
-        player = Wheels(Body(new GameObject("Truck"), new Vector3(0, 1, 0), new Vector3(2, 1.6f, 6)), wheels, 100);
-        var truck = player.AddComponent<TruckController>();
-        foreach (string name in wheels)
-            typeof(TruckController).GetField(name).SetValue(truck, GameObject.Find(name).GetComponent<WheelCollider>());
+        player = Body(new GameObject("Truck"), new Vector3(0, 1, 0), new Vector3(2, 1.6f, 6));
+        var truck = Wheels(player.AddComponent<TruckController>(), wheels, 100);
         var ground = new GameObject("Ground");
         ground.transform.position = new Vector3(0, -0.5f, 0);
         ground.AddComponent<Collider>().size = new Vector3(1000, 1, 10000);
@@ -202,6 +199,7 @@ public static class Host
             case "tilt": Input.acceleration = new Vector3(float.Parse(arg, CultureInfo.InvariantCulture), 0, 0); return "";
             case "frames": for (int i = 0; i < int.Parse(arg); i++) Engine.Frame(); return "";
             case "seconds": Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture)); return "";
+            case "load": Engine.Load(arg); return "";
             case "plugin": return Plugin();
         }
         foreach (MonoBehaviour script in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())

@@ -23,7 +23,6 @@ namespace UnityEngine
         /// <summary>The host's scene builder, called with the name of each scene that loads.</summary>
         public static Action<string> build;
         public static string scene { get; private set; }
-        public static int frame { get; private set; }
 
         /// <summary>Removes the scene's objects and has the host build the named one.</summary>
         public static void Load(string name)
@@ -66,7 +65,6 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.ToList()) c.Resume();
             foreach (MonoBehaviour b in Live().Where(b => b.started)) Send(b, "LateUpdate");
             Input.EndFrame();
-            frame++;
             if (pending != null) Load(pending);
         }
 
@@ -95,16 +93,14 @@ namespace UnityEngine
         internal static void End(Coroutine c) { coroutines.Remove(c); }
     }
 
-    public class YieldInstruction { }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
     /// <summary>Runs to its next yield; null waits a frame, WaitForSeconds scaled time, WWW until done.</summary>
-    public class Coroutine : YieldInstruction
+    public class Coroutine
     {
         readonly MonoBehaviour owner;
         readonly IEnumerator routine;
@@ -134,7 +130,6 @@ namespace UnityEngine
     {
         readonly Task<string> task;
         public WWW(string url) { task = Get(url); }
-        public bool isDone { get { return task.IsCompleted; } }
         public string error { get { Wait(); return task.Result; } }
         internal void Wait() { task.Wait(); }
 
@@ -154,8 +149,8 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get { return 0.02f * timeScale; } }
+        /// <summary>Scaled seconds since the start, for the waits.</summary>
         internal static double clock;
-        public static float time { get { return (float)clock; } }
     }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }

@@ -101,7 +101,6 @@ namespace UnityEngine
         GameObject owner;
         public GameObject gameObject { get { return owner; } internal set { owner = value; name = value.name; } }
         public Transform transform { get { return owner.transform; } }
-        public string tag { get { return owner.tag; } }
         public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
         public Component GetComponent(string type) { return owner.GetComponent(type); }
     }
@@ -148,7 +147,6 @@ namespace UnityEngine
             get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
             set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
         }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }

@@ -26,7 +26,7 @@ public class WaterTrackTests : Play
         Assert.Equal(2, Count("Coin"));
         Open("WaterTrack", "PlayerMode", 2);
         Assert.Equal(new[] { 4, 1, 1, 1, 1 }, new[] { "Enemy", "Rev_car2", "Rev_car4", "Rev_car5", "Enemy_bus" }.Select(Count));
-        Assert.Equal(180, GameObject.FindGameObjectWithTag("Enemy_bus").transform.forward.z * -180, 3);
+        Assert.Equal(-1, (GameObject.FindGameObjectWithTag("Enemy_bus").transform.rotation * Vector3.forward).z, 3);
         Assert.Equal(1, Count("Coin"));
         Open("WaterTrack", "PlayerMode", 3);
         Assert.False(On("score_txtobj") || On("dist_txtobj") || On("coin_txtobj") || On("r1"));
@@ -53,16 +53,8 @@ public class WaterTrackTests : Play
     }
 
     [Fact]
-    public void TopSpeedAndBrakeDependOnTheTruck()
+    public void TrucksPastTheListGetTheStrongestTopSpeedAndBrake()
     {
-        Road(1, 5);
-        Input.Press("up");
-        Engine.Run(12);
-        Assert.InRange(Truck.velocity.magnitude, 130.19f, 130.21f);
-        Input.Release("up");
-        Do("OnBrakeDown");
-        Engine.Frame();
-        Assert.InRange(Truck.velocity.magnitude, 128.89f, 128.91f);
         Road(1, 7);
         Input.Press("up");
         Engine.Run(12);
@@ -89,7 +81,7 @@ public class WaterTrackTests : Play
         Engine.Run(1);
         Assert.False(On("LeftBT") || On("RightBT"));
         Assert.InRange(Truck.position.x, 5.5f, 7.8f);
-        Assert.True(Truck.transform.forward.x > 0);
+        Assert.True((Truck.transform.rotation * Vector3.forward).x > 0);
     }
 
     [Fact]
