@@ -19,6 +19,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static string pending;
+        internal static int frames;
 
         /// <summary>The host's scene builder, called with the name of each scene that loads.</summary>
         public static Action<string> build;
@@ -53,6 +54,7 @@ namespace UnityEngine
         /// <summary>One frame of 0.02 s: Start, FixedUpdate and the physics step, Update, coroutines, LateUpdate.</summary>
         public static void Frame()
         {
+            frames++;
             for (var fresh = Live().Where(b => !b.started).ToList(); fresh.Count > 0; fresh = Live().Where(b => !b.started).ToList())
                 foreach (MonoBehaviour b in fresh) { b.started = true; Send(b, "Start"); }
             if (Time.timeScale > 0)
@@ -99,12 +101,14 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    /// <summary>Runs to its next yield; null waits a frame, WaitForSeconds scaled time, WWW until done.</summary>
+    /// <summary>Runs to its next yield, then from the next frame on: null waits a frame, WaitForSeconds scaled
+    /// time, WWW until done.</summary>
     public class Coroutine
     {
         readonly MonoBehaviour owner;
         readonly IEnumerator routine;
         double until;
+        int next;
         WWW request;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
@@ -113,13 +117,14 @@ namespace UnityEngine
         {
             if (!owner || !owner.gameObject || !routine.MoveNext()) { Engine.End(this); return; }
             request = routine.Current as WWW;
+            next = Engine.frames + 1;
             until = routine.Current is WaitForSeconds w ? Time.clock + w.seconds : 0;
         }
 
         internal void Resume()
         {
             if (!owner || !owner.gameObject) { Engine.End(this); return; }
-            if (Time.clock < until - 1e-6) return;
+            if (Engine.frames < next || Time.clock < until - 1e-6) return;
             request?.Wait();
             Step();
         }
