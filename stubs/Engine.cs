@@ -47,8 +47,7 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Live()
         {
-            return objects.Where(g => !g.prefab && g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>())
-                .Where(b => b.enabled && !b.destroyed).ToList();
+            return Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.enabled);
         }
 
         /// <summary>One frame of 0.02 s: Start, FixedUpdate and the physics step, Update, coroutines, LateUpdate.</summary>

@@ -20,13 +20,12 @@ namespace UnityEngine
             if (!o) return;
             if (o is GameObject go) go.Destroy();
             else if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
-            else o.destroyed = true;
         }
 
         /// <summary>A live copy in the scene with copies of the original's components.</summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original is Component oc ? oc.gameObject : (GameObject)original;
+            var source = (GameObject)original;
             var copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
             copy.transform.position = position;
             copy.transform.rotation = rotation;
@@ -37,7 +36,7 @@ namespace UnityEngine
                 if (clone is MonoBehaviour mb) mb.started = false;
                 copy.Attach(clone);
             }
-            return original is Component ? copy.GetComponent(original.GetType().Name) : copy;
+            return copy;
         }
 
         public static T[] FindObjectsOfType<T>() where T : Component

@@ -67,17 +67,12 @@ namespace UnityEngine
     {
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        static List<T> All<T>() where T : Component
-        {
-            return Engine.objects.Where(g => !g.prefab && g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
-        }
-
         /// <summary>The nearest box along the ray within the distance, leaving out boxes the ray starts in.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
         {
             hit = new RaycastHit { distance = float.MaxValue };
             Vector3 d = direction.normalized;
-            foreach (Collider c in All<Collider>())
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
             {
                 float near = 0, far = maxDistance;
                 Vector3 lo = c.min, hi = c.max;
@@ -102,8 +97,8 @@ namespace UnityEngine
         internal static void Step()
         {
             float dt = Time.deltaTime;
-            List<WheelCollider> wheels = All<WheelCollider>();
-            foreach (Rigidbody rb in All<Rigidbody>())
+            WheelCollider[] wheels = Object.FindObjectsOfType<WheelCollider>();
+            foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>())
             {
                 Vector3 push = rb.force;
                 float brake = 0;
@@ -126,10 +121,10 @@ namespace UnityEngine
                     w.rpm = Vector3.Dot(v, w.direction) / (2 * (float)Math.PI * w.radius) * 60;
             }
 
-            List<Collider> boxes = All<Collider>();
+            Collider[] boxes = Object.FindObjectsOfType<Collider>();
             var now = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < boxes.Count; i++)
-                for (int j = i + 1; j < boxes.Count; j++)
+            for (int i = 0; i < boxes.Length; i++)
+                for (int j = i + 1; j < boxes.Length; j++)
                 {
                     Collider a = boxes[i], b = boxes[j];
                     if (a.gameObject == b.gameObject || !(a.GetComponent<Rigidbody>() || b.GetComponent<Rigidbody>()) || !Overlap(a, b)) continue;

@@ -16,7 +16,6 @@ public class CityTests : Play
         Assert.Equal("volOnIcon", Image("volIcon"));
         Open("City", "PlayerLocation", 2);
         Assert.True(Weather("SnowFall") ^ Weather("RainFall"));
-        Random.InitState(1);
         for (int i = 0; i < 6 && Weather("SnowFall"); i++) Engine.Run(20);
         Assert.True(Weather("RainFall") && !Weather("SnowFall"));
         Open("City", "PlayerLocation", 3, "soundImage", 1);

@@ -17,13 +17,15 @@ public abstract class Play
     protected readonly StringWriter log = new StringWriter();
     protected Play() { Console.SetError(log); }
 
-    /// <summary>Loads a scene with the given saved values (name, int or float pairs) and runs its first frame.</summary>
+    /// <summary>Loads a scene with the given saved values (name, int or float pairs) and runs its first frame;
+    /// the random draws repeat from test to test.</summary>
     protected static void Open(string scene, params object[] prefs)
     {
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
         foreach (string key in new[] { "up", "down", "left", "right" }) Input.Release(key);
         Input.acceleration = Vector3.zero;
+        UnityEngine.Random.InitState(0);
         for (int i = 0; i < prefs.Length; i += 2)
             if (prefs[i + 1] is float f) PlayerPrefs.SetFloat((string)prefs[i], f);
             else PlayerPrefs.SetInt((string)prefs[i], (int)prefs[i + 1]);
