@@ -95,14 +95,6 @@ public static class Host
         return coin;
     }
 
-    static void FollowCamera(Transform target)
-    {
-        Cam cam = new GameObject("Main Camera").AddComponent<Cam>();
-        cam.target = target;
-        cam.height = 8;
-        cam.distance = 3.3f;
-    }
-
     static void WaterTrack()
     {
         player = Body(new GameObject("Player"), new Vector3(5, 2.3f, 0), new Vector3(1, 2, 4));
@@ -119,12 +111,16 @@ public static class Host
             typeof(Truck_Drive).GetField(name).SetValue(drive, Body(Engine.Prefab(name), Vector3.zero, new Vector3(1, 2, 4), i < 6 ? "Rev_car" + i : "Enemy_bus"));
         }
         drive.Coin_Prefab = Coin();
-        drive.PATH_1 = new GameObject("PATH_1");
-        drive.PATH_2 = new GameObject("PATH_2");
-        drive.PATH_3 = new GameObject("PATH_3");
-        drive.PATH_2.transform.position = new Vector3(4.3f, 5.9f, 66.33f);
-        drive.PATH_3.transform.position = new Vector3(4.3f, 5.9f, 132.66f);
-        FollowCamera(player.transform);
+        for (int i = 1; i <= 3; i++)
+        {
+            var path = new GameObject("PATH_" + i);
+            path.transform.position = new Vector3(4.3f, 5.9f, 66.33f * (i - 1));
+            typeof(Truck_Drive).GetField(path.name).SetValue(drive, path);
+        }
+        Cam cam = new GameObject("Main Camera").AddComponent<Cam>();
+        cam.target = player.transform;
+        cam.height = 8;
+        cam.distance = 3.3f;
         Fill(drive);
     }
 
