@@ -102,7 +102,8 @@ namespace UnityEngine
             {
                 Vector3 push = rb.force;
                 float brake = 0;
-                foreach (WheelCollider w in wheels.Where(w => w.body == rb))
+                List<WheelCollider> own = wheels.Where(w => w.body == rb).ToList();
+                foreach (WheelCollider w in own)
                 {
                     push = push + w.direction * (w.motorTorque / w.radius);
                     brake += w.brakeTorque / w.radius;
@@ -117,7 +118,7 @@ namespace UnityEngine
                 if ((c & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
                 rb.velocity = v;
                 rb.position = rb.position + v * dt;
-                foreach (WheelCollider w in wheels.Where(w => w.body == rb))
+                foreach (WheelCollider w in own)
                     w.rpm = Vector3.Dot(v, w.direction) / (2 * (float)Math.PI * w.radius) * 60;
             }
 
