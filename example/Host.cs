@@ -147,6 +147,7 @@ public static class Host
         player = Body(new GameObject(id >= 0 && id <= 5 ? "1" + id : "4"), new Vector3(118, 1.06f, 0), new Vector3(1, 2, 4));
         var drive = Wheels(player.AddComponent<City_Truck_Controller>(), new[] { "l1", "rw1", "l2", "rw2", "l3", "rw3" }, 4);
         drive.Coin_Prefab = Coin();
+        drive.turning = 10;
         drive.main = new GameObject("Main Camera").transform;
         drive.main.position = new Vector3(118, 9, -3.3f);
         string[] tags = { "Enemy", "Enemy_car1", "Enemy_car2", "Enemy_car3", "Rev_car1", "Rev_car2", "Rev_car3", "Rev_car4", "Rev_car5", "Enemy_bus" };

@@ -89,7 +89,7 @@ public class SplashScript : MonoBehaviour
         {
             soundOnOff();
             PlayerPrefs.SetInt("FCheck", 50);
-            PlayerPrefs.SetInt("sound1", 1);
+            PlayerPrefs.SetInt("sound1", 0);
             PlayerPrefs.SetInt("soundImage", 0);
         }
 

@@ -48,7 +48,8 @@ namespace UnityEngine
     public struct WheelFrictionCurve { }
 
     /// <summary>Drives the rigidbody it belongs to: motorTorque / radius pushes along the body's
-    /// forward turned by steerAngle, brakeTorque / radius slows it, rpm follows its speed.</summary>
+    /// forward turned by steerAngle, brakeTorque / radius slows it, rpm follows its speed. Wheels
+    /// with a steerAngle turn the body about its up axis, a positive angle to the right.</summary>
     public class WheelCollider : Component
     {
         public float motorTorque, brakeTorque, steerAngle;
@@ -116,6 +117,17 @@ namespace UnityEngine
                 if ((c & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
                 if ((c & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
                 if ((c & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
+                Transform t = rb.transform;
+                Vector3 forward = t.rotation * Vector3.forward;
+                List<WheelCollider> steered = own.Where(w => w.steerAngle != 0).ToList();
+                float wheelbase = steered.Count == 0 ? 0 : steered.Average(w => Vector3.Dot(w.transform.position, forward)) - own.Min(w => Vector3.Dot(w.transform.position, forward));
+                if (wheelbase > 0)
+                {
+                    // Turns by forward speed x dt x tan(mean steer angle) / wheelbase radians; the velocity turns with the body.
+                    Quaternion before = t.rotation;
+                    t.Rotate(0, Vector3.Dot(v, forward) * dt * (float)Math.Tan(steered.Average(w => w.steerAngle) * Math.PI / 180) / wheelbase * 180 / (float)Math.PI, 0);
+                    v = t.rotation * (Quaternion.Inverse(before) * v);
+                }
                 rb.velocity = v;
                 rb.position = rb.position + v * dt;
                 foreach (WheelCollider w in own)

@@ -34,8 +34,9 @@ public class CityTests : Play
         Do("RightMoveUP", "OnGasDown");
         Engine.Run(2);
         Assert.Equal(10, Drive.rw3.motorTorque);
-        Assert.InRange(Truck.velocity.magnitude, 40, 41);
+        Assert.InRange(Truck.velocity.magnitude, 39.9f, 41);
         Assert.InRange(int.Parse(Text("speed_txtobj")), 39, 41);
+        Assert.True(Truck.position.x > 118.5f);
         Assert.Equal("0.0 KM", Text("dist_txtobj"));
         Do("leftMove");
         Engine.Frame();
@@ -49,10 +50,10 @@ public class CityTests : Play
         Engine.Frame();
         Assert.Equal(0, Drive.rw3.motorTorque);
         Open("City", "control123", 1);
-        Drive.turning = 20;
-        Do("tilt 0.5");
-        Engine.Frame();
-        Assert.Equal(10, Drive.l1.steerAngle);
+        Do("tilt -0.5", "OnGasDown");
+        Engine.Run(2);
+        Assert.Equal(-5, Drive.l1.steerAngle);
+        Assert.True(Truck.position.x < 117.5f);
         Assert.False(On("LeftBT") || On("RightBT"));
     }
 

@@ -14,7 +14,7 @@ public class SplashTests : Play
         Time.timeScale = 0;
         Host.Start("SplashScreen");
         Engine.Frame();
-        Assert.Equal("FCheck=50 FTilt=1 allSound=1 allTild=1 control123=1 sound1=1 soundImage=0 tildImage=0",
+        Assert.Equal("FCheck=50 FTilt=1 allSound=1 allTild=1 control123=1 sound1=0 soundImage=0 tildImage=0",
             string.Join(" ", PlayerPrefs.all.Select(p => p.Key + "=" + p.Value).OrderBy(p => p, StringComparer.Ordinal)));
         Assert.Equal(1, Time.timeScale);
         Assert.True(On("r3") && !On("r4") && On("r1") && On("splash"));
@@ -49,7 +49,7 @@ public class SplashTests : Play
     [Fact]
     public void SoundButtonStopsAndPlaysTheMusic()
     {
-        Open("SplashScreen", "FCheck", 50, "sound1", 0);
+        Open("SplashScreen");
         Do("soundOnOff");
         Assert.False(Playing("bgMusic") || On("r1"));
         Assert.Equal("volOffText", Image("r2"));
