@@ -41,7 +41,7 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Component
         {
-            return Engine.objects.Where(g => !g.prefab && g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
+            return GameObject.Live().SelectMany(g => g.components.OfType<T>()).ToArray();
         }
 
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
@@ -92,7 +92,7 @@ namespace UnityEngine
         public static GameObject Find(string name) { return Live().FirstOrDefault(g => g.name == name); }
         public static GameObject FindGameObjectWithTag(string tag) { return Live().FirstOrDefault(g => g.tag == tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Live().Where(g => g.tag == tag).ToArray(); }
-        static IEnumerable<GameObject> Live() { return Engine.objects.Where(g => !g.prefab && g.activeInHierarchy).ToList(); }
+        internal static IEnumerable<GameObject> Live() { return Engine.objects.Where(g => !g.prefab && g.activeInHierarchy).ToList(); }
     }
 
     public class Component : Object
