@@ -218,15 +218,19 @@ public class City_Truck_Controller : MonoBehaviour {
 		{
 			rw3.motorTorque = 0;
 			l3.motorTorque = 0;
+			rw2.motorTorque = 0;
+			l2.motorTorque = 0;
 		}
 		
 		if(BrakeOn || Input.GetKey("down"))
 		{
 			// Only positive Vertical axis values pass the clamp, so this torque stays between 0
-			// and -100. The downward force pushes the truck along its local up axis to hold it on
-			// the road.
+			// and -100, and the rear wheels brake with 100. The downward force pushes the truck
+			// along its local up axis to hold it on the road.
 			rw3.motorTorque = Mathf.Clamp(Input.GetAxis("Vertical"), 0, 1) * -100;
 			l3.motorTorque = Mathf.Clamp(Input.GetAxis("Vertical"), 0, 1) * -100;
+			rw3.brakeTorque = 100;
+			l3.brakeTorque = 100;
 			rb.AddForce(transform.up * -100);
 		}
 		else
@@ -255,10 +259,10 @@ public class City_Truck_Controller : MonoBehaviour {
 	
 	public void calculationYourScore(){
 		
-		// Coins are worth 11, each 0.05 of MyDist is worth 1, SpeedUpCount is worth 8 and each
-		// overtake 5. For example, 3 coins, MyDist 1.5, SpeedUpCount 2.5 and 4 overtakes give 33 +
+		// Coins are worth 11, each 0.05 of distance is worth 1, SpeedUpCount is worth 8 and each
+		// overtake 5. For example, 3 coins, distance 1.5, SpeedUpCount 2.5 and 4 overtakes give 33 +
 		// 30 + 20 + 20 = 103.
-		MyTotalScore = (CoinAmount*11) + ((int)(MyDist*20)) + ((int)(SpeedUpCount*8)) + (overTake*5);
+		MyTotalScore = (CoinAmount*11) + ((int)(distanceTravelled*20)) + ((int)(SpeedUpCount*8)) + (overTake*5);
 		score_txtobj.text = string.Empty + MyTotalScore;
 		// This runs every frame, so the stored best is raised as soon as the live score passes it.
 		// A missing key reads as 0.
@@ -420,6 +424,8 @@ public class City_Truck_Controller : MonoBehaviour {
 	}
 	public void leftMoveUP () {
 		LeftCheck = false;
+		l1.steerAngle = 0;
+		rw1.steerAngle = 0;
 	}
 	
 	public void RightMove () {
@@ -427,6 +433,8 @@ public class City_Truck_Controller : MonoBehaviour {
 	}
 	public void RightMoveUP () {
 		RightCheck = false;
+		l1.steerAngle = 0;
+		rw1.steerAngle = 0;
 	}
 
 	public void OnHeadLightDown () {
@@ -767,10 +775,11 @@ public class City_Truck_Controller : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision col){
 		
-		
+		// Once the truck is frozen by a crash, further hits start no second camAnim.
+		if(GetComponent<Rigidbody>().constraints == RigidbodyConstraints.FreezeAll)
+			return;
 		if(col.gameObject.tag == "Enemy"){
-			// Freezing all constraints stops the truck at the point of impact. Further hits during
-			// the animation can start more camAnim coroutines.
+			// Freezing all constraints stops the truck at the point of impact.
 			GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 			StartCoroutine(camAnim());
 		}

@@ -143,8 +143,8 @@ public class TruckController : MonoBehaviour
             currentSpeed = 6 * RearLeftWheel.radius * RearLeftWheel.rpm * 60 / 1000;
             currentSpeed = Mathf.Round(currentSpeed);
             Debug.Log("Reverse current speed:" + currentSpeed);
-            // Scaled by 2.6 here, so 10 m/s reads 26 against topSpeed.
-            speed = GetComponent<Rigidbody>().velocity.magnitude * 2.6f;
+            // m/s × 3.6 gives km/h, as going forward, so 10 m/s reads 36 against topSpeed.
+            speed = GetComponent<Rigidbody>().velocity.magnitude * 3.6f;
             if (speed <= topSpeed)
             {
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Linq;
 using UnityEngine.UI;
 
 /// <summary>
@@ -429,7 +430,7 @@ public class Truck_Drive : MonoBehaviour
   // Live score = coins×11 + distance(km)×20 + speed bonus×8 + overtakes×5, truncated per part.
   // Example: 10 coins, 2.5 km, 0 speed, 3 overtakes gives 110 + 50 + 0 + 15 = 175. The game-over
   // breakdown uses different weights.
-  MyTotalScore = CoinAmount*11 + (int)(MyDist*20) + (int)(SpeedUpCount*8) + (overTake*5);
+  MyTotalScore = CoinAmount*11 + (int)(distanceTravelled*20) + (int)(SpeedUpCount*8) + (overTake*5);
   
   
   //score
@@ -758,9 +759,8 @@ public class Truck_Drive : MonoBehaviour
 	}
 	else
 	{
-		// Right is called before left, and both scan every "Enemy". A recycled car therefore lands
-		// on the left side unless the left pass skips it, because the first move already puts it
-		// ahead.
+		// The right pass recycles the same-direction "Enemy" trucks, the left pass the oncoming
+		// cars and bus.
 		generateRightTraffic();
 		generateLeftTraffic();
 	}
@@ -862,7 +862,7 @@ void generateTraffic()
 	
 	void generateLeftTraffic()
 	{
-		GameObject[] objs = GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] objs = new[] { "Rev_car1", "Rev_car2", "Rev_car3", "Rev_car4", "Rev_car5", "Enemy_bus" }.SelectMany(GameObject.FindGameObjectsWithTag).ToArray();
 		
 				int Ra;
 		foreach (GameObject bala in objs)
@@ -876,9 +876,8 @@ void generateTraffic()
 		       float dis = transform.position.z - bala.transform.position.z;
 		       
 		       
-		       // Left-side traffic uses the same tagged cars as generateRightTraffic. Whichever of
-		       // the two runs second decides where a car ends up this frame, so this one (x
-		       // 2.5..4.5) wins for cars both would move.
+		       // Oncoming traffic is reset the same way and placed 250 to 299 ahead, in x
+		       // 2.5..4.5.
 		       if(dis > 20.0f || bala.transform.position.z - transform.position.z > 800.0f)
 		       {
 		       float spawnPointIndex = Random.Range(2.5f, 4.5f);
@@ -948,6 +947,9 @@ void generateTraffic()
 	
 	 void OnCollisionEnter(Collision col)
 	{
+		// Once the truck is frozen by a crash, further contacts start no second crash sequence.
+		if (transform.GetComponent<Rigidbody>().constraints == RigidbodyConstraints.FreezeAll)
+		return;
 		if(col.gameObject.tag == "Enemy"|| col.gameObject.tag == "Enemy_bus" || col.gameObject.tag == "Enemy_car1" ||col.gameObject.tag == "Enemy_car2" || col.gameObject.tag == "Enemy_car3" || col.gameObject.tag == "Enemy_car4")
 		{
 			
@@ -961,8 +963,7 @@ void generateTraffic()
                                 sc.AcidentSound();
                               }
 			
-			        // Freezing all axes stops the truck in place for the crash sequence. Every
-			        // further contact can start another camAnim.
+			        // Freezing all axes stops the truck in place for the crash sequence.
 			        transform.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 			        
 			        StartCoroutine(camAnim());

@@ -31,8 +31,12 @@ public class CityTests : Play
         Do("RightMove");
         Engine.Frame();
         Assert.Equal(10, Drive.l1.steerAngle);
-        Do("RightMoveUP", "OnGasDown");
-        Engine.Run(2);
+        Do("OnGasDown");
+        Engine.Run(0.5f);
+        Do("RightMoveUP");
+        Vector3 heading = Truck.transform.rotation * Vector3.forward;
+        Engine.Run(1.5f);
+        Assert.Equal(new[] { 0f, heading.x }, new[] { Drive.rw1.steerAngle, (Truck.transform.rotation * Vector3.forward).x });
         Assert.Equal(10, Drive.rw3.motorTorque);
         Assert.InRange(Truck.velocity.magnitude, 39.9f, 41);
         Assert.InRange(int.Parse(Text("speed_txtobj")), 39, 41);
@@ -41,7 +45,10 @@ public class CityTests : Play
         Do("leftMove");
         Engine.Frame();
         Assert.InRange(Drive.l1.steerAngle, -10 + 8 * 40 / 120f - 0.1f, -10 + 8 * 41 / 120f);
-        Do("OnGasUp");
+        Do("leftMoveUP", "OnGasUp");
+        float coasting = Truck.velocity.magnitude;
+        Engine.Run(1);
+        Assert.Equal(coasting, Truck.velocity.magnitude, 3);
         Input.Press("up");
         Engine.Run(2);
         Assert.Equal("0.1 KM", Text("dist_txtobj"));
@@ -49,6 +56,8 @@ public class CityTests : Play
         Input.Press("down");
         Engine.Frame();
         Assert.Equal(0, Drive.rw3.motorTorque);
+        Engine.Run(1);
+        Assert.Equal(0, Truck.velocity.magnitude);
         Open("City", "control123", 1);
         Do("tilt -0.5", "OnGasDown");
         Engine.Run(2);
@@ -73,8 +82,8 @@ public class CityTests : Play
         car.transform.position = Truck.position + new Vector3(1.5f, 0, 0);
         Engine.Run(0.1f);
         Assert.Equal(1, Drive.overTake);
-        Assert.Equal("16", Text("score_txtobj"));
-        Assert.Equal(16, PlayerPrefs.GetFloat("highScore"));
+        Assert.Equal("18", Text("score_txtobj"));
+        Assert.Equal(18, PlayerPrefs.GetFloat("highScore"));
         Truck.position = Truck.position + new Vector3(0, 0, 1300);
         Engine.Frame();
         Assert.Equal(new Vector3(122.15f, 1.06f, Truck.position.z + 250).ToString(), GameObject.FindGameObjectWithTag("Enemy").transform.position.ToString());
@@ -106,6 +115,7 @@ public class CityTests : Play
         GameObject.FindGameObjectWithTag("Enemy_car1").transform.position = Truck.position + new Vector3(1.5f, 0, 0);
         Engine.Frame();
         GameObject.FindGameObjectWithTag("Enemy_car2").transform.position = Truck.position + new Vector3(0, 0, 3.5f);
+        GameObject.FindGameObjectWithTag("Enemy_car3").transform.position = Truck.position + new Vector3(0, 0, 3.5f);
         Engine.Run(1.1f);
         Assert.Equal(mainZ + 5, main.position.z, 3);
         Assert.Equal(0, Time.timeScale);

@@ -100,6 +100,11 @@ public class WaterTrackTests : Play
             Engine.Frame();
             Assert.Equal(start[i % 3] + 198.99f * (1 + i / 3), GameObject.Find(moved[i]).transform.position.z, 2);
         }
+        Road(2);
+        GameObject oncoming = Place(Drive.RevCar2, -1, -25);
+        Engine.Frame();
+        Assert.InRange(oncoming.transform.position.z - Truck.position.z, 250, 300);
+        Assert.InRange(oncoming.transform.position.x, 2.5f, 4.5f);
     }
 
     [Fact]
@@ -141,6 +146,7 @@ public class WaterTrackTests : Play
         Place(Drive.Truck1, 1.2f, 0);
         Engine.Frame();
         Place(Drive.Truck4, 0, 3.5f);
+        Place(Drive.Truck5, 0, 3.5f);
         Engine.Frame();
         Assert.True(Playing("accident"));
         Engine.Run(1);
