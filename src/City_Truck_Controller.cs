@@ -142,26 +142,14 @@ public class City_Truck_Controller : MonoBehaviour {
 	}
 	void Update () {
 		int controlMode = PlayerPrefs.GetInt("control123");
-		float finalAngle = 0.0f;
 		if(controlMode == 1){
 
 			LeftBT.enabled = false;
 			RightBT.enabled = false;
-			float h = Input.acceleration.x; 
-			float v = h * 10.0f;
 			// Tilt on the device x axis is scaled by turning, which starts at 0. Steering stays
 			// flat unless turning is set in the Inspector.
 			rw1.steerAngle = Input.acceleration.x * turning;
 			l1.steerAngle = Input.acceleration.x * turning;
-
-			Vector3 positionToMoveClamp =  rb.position ;             
-			
-			// The target x is kept within 2 to 7.8.
-			finalAngle = this.transform.position.x + v;
-			if (finalAngle < 2.0f)
-				finalAngle = 2.0f;
-			if (finalAngle > 7.8f)
-				finalAngle = 7.8f;
 			
 		}
 		else{
@@ -203,9 +191,6 @@ public class City_Truck_Controller : MonoBehaviour {
 		MySpeed = rb.velocity.magnitude;
 		
 		
-		float MAXSPEED = 130;
-		float MINSPEED = 35;
-		
 		if(GasOn || Input.GetKey("up"))
 		{
 			// Clamp(100, 0, 1) is 1, so each driven wheel gets a torque of 10.
@@ -239,9 +224,6 @@ public class City_Truck_Controller : MonoBehaviour {
 			l3.brakeTorque = 0;
 			
 		}
-		
-		var t01 = new Vector3 (0,0,10);
-
 		
 		int speed = (int)Mathf.Round(MySpeed);
 		
@@ -500,7 +482,6 @@ public class City_Truck_Controller : MonoBehaviour {
 	void generateTraffic() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 		foreach(GameObject enemey in enemies) {
-			float differLimit = 5f;
 			float distance = transform.position.z - enemey.transform.position.z;
 			float distance1 = enemey.transform.position.z - transform.position.z;
 			float otherEnemyCarFrontLimit = 300;
@@ -516,42 +497,39 @@ public class City_Truck_Controller : MonoBehaviour {
 	void generateTraffic1() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy_car1");
 		foreach(GameObject enemey in enemies) {
-			float differLimit = 5f;
 			float distance = transform.position.z - enemey.transform.position.z;
 			float distance1 = enemey.transform.position.z - transform.position.z;
 			float otherEnemyCarFrontLimit = 250;
 			
 			if(distance > 400 || distance1 > 400) {
 				long direction = Random.Range(-4, 4);
-				enemey.transform.position = new Vector3(transform.position.x + 4, 1.06f, transform.position.z + 250f);
+				enemey.transform.position = new Vector3(transform.position.x + 4, 1.06f, transform.position.z + otherEnemyCarFrontLimit);
 			}
 		}
 	}
 	void generateTraffic2() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy_car2");
 		foreach(GameObject enemey in enemies) {
-			float differLimit = 5f;
 			float distance = transform.position.z - enemey.transform.position.z;
 			float distance1 = enemey.transform.position.z - transform.position.z;
 			float otherEnemyCarFrontLimit = 280;
 			
 			if(distance > 400 || distance1 > 400) {
 				long direction = 4;
-				enemey.transform.position = new Vector3(transform.position.x + direction, 1.06f, transform.position.z + 280f);
+				enemey.transform.position = new Vector3(transform.position.x + direction, 1.06f, transform.position.z + otherEnemyCarFrontLimit);
 			}
 		}
 	}
 	void generateTraffic3() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy_car3");
 		foreach(GameObject enemey in enemies) {
-			float differLimit = 5f;
 			float distance = transform.position.z - enemey.transform.position.z;
 			float distance1 = enemey.transform.position.z - transform.position.z;
 			float otherEnemyCarFrontLimit = 310;
 			
 			if(distance > 400 || distance1 > 400) {
 				long direction = 4;
-				enemey.transform.position = new Vector3(transform.position.x + direction, 1.06f, transform.position.z + 310);
+				enemey.transform.position = new Vector3(transform.position.x + direction, 1.06f, transform.position.z + otherEnemyCarFrontLimit);
 			}
 		}
 	}
@@ -561,41 +539,34 @@ public class City_Truck_Controller : MonoBehaviour {
 	void generateRightTraffic() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 		foreach(GameObject enemey in enemies) {
-			float differLimit = 5f;
 			float distance = transform.position.z - enemey.transform.position.z;
 			float distance1 = enemey.transform.position.z - transform.position.z;
 			float otherEnemyCarFrontLimit = 250;
 			
 			if(distance > 400 || distance1 > 400) {
-				long direction = 4;
-				enemey.transform.position = new Vector3(122.15f, 1.06f, transform.position.z + 250f);
+				enemey.transform.position = new Vector3(122.15f, 1.06f, transform.position.z + otherEnemyCarFrontLimit);
 			}
 		}
 	}
 	void generateRightTraffic1() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy_car1");
 		foreach(GameObject enemey in enemies) {
-			float differLimit = 5f;
 			float distance = transform.position.z - enemey.transform.position.z;
 			float distance1 = enemey.transform.position.z - transform.position.z;
 			float otherEnemyCarFrontLimit = 250;
 			
 			if(distance > 400 || distance1 > 400) {
-				long direction = 4;
-				enemey.transform.position = new Vector3(120f, 1.06f, transform.position.z + 250f);
+				enemey.transform.position = new Vector3(120f, 1.06f, transform.position.z + otherEnemyCarFrontLimit);
 			}
 		}
 	}
 	void generateRightTraffic2() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy_car2");
 		foreach(GameObject enemey in enemies) {
-			float differLimit = 5f;
 			float distance = transform.position.z - enemey.transform.position.z;
 			float distance1 = enemey.transform.position.z - transform.position.z;
-			float otherEnemyCarFrontLimit = 250;
 			
 			if(distance > 400 || distance1 > 400) {
-				long direction = 4;
 				enemey.transform.position = new Vector3(120f, 1.06f, transform.position.z + 280);
 			}
 		}
@@ -603,14 +574,12 @@ public class City_Truck_Controller : MonoBehaviour {
 	void generateRightTraffic3() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy_car3");
 		foreach(GameObject enemey in enemies) {
-			float differLimit = 5f;
 			float distance = transform.position.z - enemey.transform.position.z;
 			float distance1 = enemey.transform.position.z - transform.position.z;
 			float otherEnemyCarFrontLimit = 310;
 			
 			if(distance > 400 || distance1 > 400) {
-				long direction = 4;
-				enemey.transform.position = new Vector3(129.15f, 1.06f, transform.position.z + 310);
+				enemey.transform.position = new Vector3(129.15f, 1.06f, transform.position.z + otherEnemyCarFrontLimit);
 			}
 		}
 	}
@@ -624,13 +593,11 @@ public class City_Truck_Controller : MonoBehaviour {
 	void generateLeftTraffic() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Rev_car1");
 		foreach(GameObject enemey in enemies) {
-			float differLimit = 5f;
 			float distance = transform.position.z - enemey.transform.position.z;
 			float distance1 = enemey.transform.position.z - transform.position.z;
 			float otherEnemyCarFrontLimit = 310;
 			
 			if(distance > 400 || distance1 > 400) {
-				long direction = 4;
 				enemey.transform.position = new Vector3(108.15f, 1.06f, transform.position.z + otherEnemyCarFrontLimit);
 			}
 		}
@@ -638,41 +605,34 @@ public class City_Truck_Controller : MonoBehaviour {
 	void generateLeftTraffic1() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Rev_car2");
 		foreach(GameObject enemey in enemies) {
-			float differLimit = 5f;
 			float distance = transform.position.z - enemey.transform.position.z;
 			float distance1 = enemey.transform.position.z - transform.position.z;
 			float otherEnemyCarFrontLimit = 280;
 			
 			if(distance > 400 || distance1 > 400) {
-				long direction = 4;
-				enemey.transform.position = new Vector3(110.15f, 1.06f, transform.position.z + 280);
+				enemey.transform.position = new Vector3(110.15f, 1.06f, transform.position.z + otherEnemyCarFrontLimit);
 			}
 		}
 	}
 	void generateLeftTraffic2() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Rev_car3");
 		foreach(GameObject enemey in enemies) {
-			float differLimit = 5f;
 			float distance = transform.position.z - enemey.transform.position.z;
 			float distance1 = enemey.transform.position.z - transform.position.z;
 			float otherEnemyCarFrontLimit = 250;
 			
 			if(distance > 400 || distance1 > 400) {
-				long direction = 4;
-				enemey.transform.position = new Vector3(112.15f, 1.06f, transform.position.z + 250);
+				enemey.transform.position = new Vector3(112.15f, 1.06f, transform.position.z + otherEnemyCarFrontLimit);
 			}
 		}
 	}
 	void generateLeftTraffic3() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Rev_car4");
 		foreach(GameObject enemey in enemies) {
-			float differLimit = 5f;
 			float distance = transform.position.z - enemey.transform.position.z;
 			float distance1 = enemey.transform.position.z - transform.position.z;
-			float otherEnemyCarFrontLimit = 310;
 			
 			if(distance > 400 || distance1 > 400) {
-				long direction = 4;
 				enemey.transform.position = new Vector3(114.15f, 1.06f, transform.position.z + 200);
 			}
 		}
@@ -680,13 +640,10 @@ public class City_Truck_Controller : MonoBehaviour {
 	void generateLeftTraffic4() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Rev_car5");
 		foreach(GameObject enemey in enemies) {
-			float differLimit = 5f;
 			float distance = transform.position.z - enemey.transform.position.z;
 			float distance1 = enemey.transform.position.z - transform.position.z;
-			float otherEnemyCarFrontLimit = 310;
 			
 			if(distance > 400 || distance1 > 400) {
-				long direction = 4;
 				enemey.transform.position = new Vector3(108.15f, 1.06f, transform.position.z + 150);
 			}
 		}
@@ -694,13 +651,10 @@ public class City_Truck_Controller : MonoBehaviour {
 	void generateLeftTraffic5() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy_bus");
 		foreach(GameObject enemey in enemies) {
-			float differLimit = 5f;
 			float distance = transform.position.z - enemey.transform.position.z;
 			float distance1 = enemey.transform.position.z - transform.position.z;
-			float otherEnemyCarFrontLimit = 310;
 			
 			if(distance > 400 || distance1 > 400) {
-				long direction = 4;
 				enemey.transform.position = new Vector3(115.15f, 1.06f, transform.position.z + 225);
 			}
 		}
@@ -858,8 +812,6 @@ public class City_Truck_Controller : MonoBehaviour {
 	
 	public void gameOverMenu() {
 		
-		GameObject sound = GameObject.Find("forSound");
-		
 		
      	 // Money for the run is distance × 10 + SpeedUpCount + coins × 5 + overtakes × 50. For
      	 // example, 2.0 distance, 30 speed, 4 coins and 3 overtakes give 20 + 30 + 20 + 150 = 220.
@@ -915,7 +867,6 @@ public class City_Truck_Controller : MonoBehaviour {
 		int i = PlayerPrefs.GetInt("soundImage");
 		
 		if( i != 1) {	
-			GameObject sound1 = GameObject.Find("forSound");
 		}
 		
 	}
@@ -955,8 +906,6 @@ public class City_Truck_Controller : MonoBehaviour {
 		// The sound1 key toggles between 0 and 1. A missing key reads as 0, so the first press
 		// turns sound off. soundImage mirrors the state for the icon.
 		if(volume == 0) {
-			GameObject sound = GameObject.Find("forSound");
-			
 			volIcon.texture = volOffIcon;
 			PlayerPrefs.SetInt("sound1",1);
 			PlayerPrefs.SetInt("allSound",1);
@@ -972,7 +921,6 @@ public class City_Truck_Controller : MonoBehaviour {
 	
 	public void volumeTexture1() {
 		Debug.Log("In volumeTexture");
-		GameObject sound = GameObject.Find("forSound");
 		int i = PlayerPrefs.GetInt ("soundImage");
 		// A soundImage of 1 shows the off icon. Any other value, including a missing key, shows
 		// the on icon.

@@ -98,7 +98,6 @@ public class SelectCar : MonoBehaviour
         Debug.Log(" LEft ID:" + _currentID);
         ShowPrevious();
         PlayerPrefs.SetInt("carSelected111", _currentID);
-        int xx22 = PlayerPrefs.GetInt("carSelected111");
     }
 
     public void getRightHit()
@@ -188,7 +187,6 @@ public class SelectCar : MonoBehaviour
     public void selectCarFunction()
     {
         PlayerPrefs.SetInt("carSelected111", _currentID);
-        int myNo = PlayerPrefs.GetInt("carSelected111");
 
         int sss = PlayerPrefs.GetInt("soundImage");
         if (sss != 1)

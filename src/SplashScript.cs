@@ -211,8 +211,6 @@ public class SplashScript : MonoBehaviour
             PlayerPrefs.SetInt("allTild", 1);
             PlayerPrefs.SetInt("tildImage", 0);
         }
-
-        int ccs12 = PlayerPrefs.GetInt("control123");
     }
 
     /// <summary>

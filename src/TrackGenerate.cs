@@ -79,13 +79,11 @@ public class TrackGenerate : MonoBehaviour
         }
         else if (PathCount == 2)
         {
-            float posX = -14.8f;
-            childobject1.transform.position = new Vector3(posX, 0, Zpos + 5-711+1002);
+            childobject1.transform.position = new Vector3(-14.8f, 0, Zpos + 5-711+1002);
         }
         else
         {
-            float posX = 104.59f;
-            childobject2.transform.position = new Vector3(posX, 0, Zpos+5-3647 + 1002);
+            childobject2.transform.position = new Vector3(104.59f, 0, Zpos+5-3647 + 1002);
             PathCount = 0;
         }
     }
