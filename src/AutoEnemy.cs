@@ -5,7 +5,7 @@ public class AutoEnemy : MonoBehaviour {
     public Rigidbody rb;
     public float CarSpeed;
     public int givePoint;
-    int flag;
+    int enemyAhead;
     Vector3 direction;
     RaycastHit hit;
 
@@ -44,7 +44,7 @@ public class AutoEnemy : MonoBehaviour {
         rb.position = position;
         SensorUse();
         // An Enemy ahead overrides the CarSpeed cap with a fixed 40.
-        if(flag == 1)
+        if(enemyAhead == 1)
         {
             rb.velocity = rb.velocity.normalized * 40;
         }
@@ -53,35 +53,35 @@ public class AutoEnemy : MonoBehaviour {
     {
         // Cleared every step, so the rush lasts only while an Enemy stays within 15 units of a
         // ray.
-        flag = 0;
-        float s = 15;
+        enemyAhead = 0;
+        float sensorRange = 15;
         direction = transform.TransformDirection(Vector3.forward);
-        Debug.DrawRay(transform.position, direction * s, Color.green);
-        if (Physics.Raycast(transform.position, direction, out hit, s))
+        Debug.DrawRay(transform.position, direction * sensorRange, Color.green);
+        if (Physics.Raycast(transform.position, direction, out hit, sensorRange))
         {
             if (hit.collider.gameObject.tag == "Enemy")
             {
-                flag = 1;
+                enemyAhead = 1;
             }
         }
         // Side rays 1.2 to either side follow world forward and catch cars that are not dead
         // ahead.
-        Vector3 correction = new Vector3(transform.position.x - 1.2f, transform.position.y, transform.position.z);
-        Debug.DrawRay(correction, Vector3.forward * s, Color.green);
-        if (Physics.Raycast(correction, Vector3.forward, out hit, s))
+        Vector3 sideRayOrigin = new Vector3(transform.position.x - 1.2f, transform.position.y, transform.position.z);
+        Debug.DrawRay(sideRayOrigin, Vector3.forward * sensorRange, Color.green);
+        if (Physics.Raycast(sideRayOrigin, Vector3.forward, out hit, sensorRange))
         {
             if (hit.collider.gameObject.tag == "Enemy")
             {
-                flag = 1;
+                enemyAhead = 1;
             }
         }
-        correction = new Vector3(transform.position.x + 1.2f, transform.position.y, transform.position.z);
-        Debug.DrawRay(correction, Vector3.forward * s, Color.green);
-        if (Physics.Raycast(correction, Vector3.forward, out hit, s))
+        sideRayOrigin = new Vector3(transform.position.x + 1.2f, transform.position.y, transform.position.z);
+        Debug.DrawRay(sideRayOrigin, Vector3.forward * sensorRange, Color.green);
+        if (Physics.Raycast(sideRayOrigin, Vector3.forward, out hit, sensorRange))
         {
             if (hit.collider.gameObject.tag == "Enemy")
             {
-                flag = 1;
+                enemyAhead = 1;
             }
         }
     }

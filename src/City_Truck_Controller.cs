@@ -231,7 +231,7 @@ public class City_Truck_Controller : MonoBehaviour {
 		
 		// Each world unit moved adds 1/2000 to the shown "KM" value, so 100 units adds 0.05.
 		// MyDist, the score and the money at game over are all built from this scaled figure.
-		distanceTravelled += (float)Vector3.Distance(transform.position, LastPos) /(float)2000;
+		distanceTravelled += Vector3.Distance(transform.position, LastPos) / 2000;
 		
 		LastPos = transform.position;
 		
@@ -671,8 +671,8 @@ public class City_Truck_Controller : MonoBehaviour {
 		while(true)
 		{
 			// The int overload excludes the upper bound, so x falls in 107 to 129.
-			float spawnPointIndex = Random.Range(107,130);
-			var pos = new Vector3 (spawnPointIndex,1,transform.position.z+200);
+			float spawnX = Random.Range(107,130);
+			var pos = new Vector3 (spawnX,1,transform.position.z+200);
 			Instantiate(Coin_Prefab, pos, Quaternion.Euler(90f, 0, 0));
 			yield return new WaitForSeconds(1);
 		}

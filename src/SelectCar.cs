@@ -112,8 +112,8 @@ public class SelectCar : MonoBehaviour
         Debug.Log("Right Hited");
         ShowNext();
         PlayerPrefs.SetInt("carSelected111", _currentID);
-        int xx22 = PlayerPrefs.GetInt("carSelected111");
-        Debug.Log("CarDamage2 SelectionBaseAttribute:" + xx22);
+        int carSelected = PlayerPrefs.GetInt("carSelected111");
+        Debug.Log("Car selected:" + carSelected);
 
     }
     /// <summary>
@@ -263,10 +263,10 @@ public class SelectCar : MonoBehaviour
     /// </summary>
     public void setHighScore()
     {
-        float yourMoney = PlayerPrefs.GetFloat("highScore");
-        float yourMoney12 = PlayerPrefs.GetFloat("TotalMoney");
-        fullscore.text = yourMoney.ToString("0");
-         fullMoney.text = yourMoney12.ToString("0");
+        float highScore = PlayerPrefs.GetFloat("highScore");
+        float totalMoney = PlayerPrefs.GetFloat("TotalMoney");
+        fullscore.text = highScore.ToString("0");
+         fullMoney.text = totalMoney.ToString("0");
     }
 
 

@@ -64,8 +64,8 @@ public class SplashScript : MonoBehaviour
         // First run only: FTilt is 0 when unset. tiltOnOff is called before control123 is written,
         // so it sees 0 and takes its else branch. The lines after it then overwrite the stored
         // values.
-        int test1 = PlayerPrefs.GetInt("FTilt");
-        if (test1 == 0)
+        int fTilt = PlayerPrefs.GetInt("FTilt");
+        if (fTilt == 0)
         {
             tiltOnOff();
             PlayerPrefs.SetInt("FTilt", 1);
@@ -75,8 +75,8 @@ public class SplashScript : MonoBehaviour
 
         // allTild is 1 once any tilt setting has been saved; the icons are then restored from
         // tildImage.
-        int test3 = PlayerPrefs.GetInt("allTild");
-        if (test3 == 1)
+        int allTild = PlayerPrefs.GetInt("allTild");
+        if (allTild == 1)
         {
             tiltOnOff2();
         }
@@ -84,8 +84,8 @@ public class SplashScript : MonoBehaviour
         // First run only: soundOnOff reads an unset sound1 of 0 and takes its mute branch, which
         // needs a forSound object in the scene. The lines after it overwrite the stored values to
         // sound on.
-        int test = PlayerPrefs.GetInt("FCheck");
-        if (test == 0)
+        int fCheck = PlayerPrefs.GetInt("FCheck");
+        if (fCheck == 0)
         {
             soundOnOff();
             PlayerPrefs.SetInt("FCheck", 50);
@@ -95,8 +95,8 @@ public class SplashScript : MonoBehaviour
 
         // allSound is 1 once any sound setting has been saved; the icons and music are then
         // restored from soundImage.
-        int test22 = PlayerPrefs.GetInt("allSound");
-        if (test22 == 1)
+        int allSound = PlayerPrefs.GetInt("allSound");
+        if (allSound == 1)
         {
             soundOnOff2();
         }
@@ -146,9 +146,9 @@ public class SplashScript : MonoBehaviour
                 GoogleMobileAdsDemoScript add1 = go.GetComponent<GoogleMobileAdsDemoScript>();
                 add1.showStartUpIntertioal();
             }
-            float tempyourMoney1 = PlayerPrefs.GetFloat("TotalMoney");
-            tempyourMoney1 = tempyourMoney1 + 100;
-            PlayerPrefs.SetFloat("TotalMoney", tempyourMoney1);
+            float totalMoney = PlayerPrefs.GetFloat("TotalMoney");
+            totalMoney = totalMoney + 100;
+            PlayerPrefs.SetFloat("TotalMoney", totalMoney);
 
             btndis.enabled = false;
             StartCoroutine(discoin());
@@ -253,12 +253,12 @@ public class SplashScript : MonoBehaviour
         }
         else
         {
-            GameObject forSound1 = GameObject.Find("forSound");
-            BGSound bg_test = forSound1.GetComponent<BGSound>();
-            bg_test.bgPlay();
-            bg_test.BTEffect();
-            bg_test.playAreaStop();
-            bg_test.StopCarEngineSound();
+            GameObject forSound = GameObject.Find("forSound");
+            BGSound bg_1 = forSound.GetComponent<BGSound>();
+            bg_1.bgPlay();
+            bg_1.BTEffect();
+            bg_1.playAreaStop();
+            bg_1.StopCarEngineSound();
             r1.enabled = true;
             r2.texture = volOnText;
             PlayerPrefs.SetInt("sound1", 0);
@@ -319,9 +319,9 @@ public class SplashScript : MonoBehaviour
         yield return www;
         if (www.error == null)
         {
-            float tempyourMoney1 = PlayerPrefs.GetFloat("TotalMoney");
-            tempyourMoney1 = tempyourMoney1 + 25;
-            PlayerPrefs.SetFloat("TotalMoney", tempyourMoney1);
+            float totalMoney = PlayerPrefs.GetFloat("TotalMoney");
+            totalMoney = totalMoney + 25;
+            PlayerPrefs.SetFloat("TotalMoney", totalMoney);
         }
         else {
 

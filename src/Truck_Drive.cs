@@ -120,12 +120,12 @@ public class Truck_Drive : MonoBehaviour
 	void Start()
 	{
 		//hide google banner ads
-		GameObject tempPermissionObject = GameObject.Find("forADD");
-               if (tempPermissionObject)
+		GameObject forADD = GameObject.Find("forADD");
+               if (forADD)
                {
             	   
-                       GoogleMobileAdsDemoScript tempPermission = tempPermissionObject.GetComponent<GoogleMobileAdsDemoScript>();
-                       tempPermission.HideBannerAds();
+                       GoogleMobileAdsDemoScript add1 = forADD.GetComponent<GoogleMobileAdsDemoScript>();
+                       add1.HideBannerAds();
                }
 		
 		//---------------------------
@@ -275,10 +275,10 @@ public class Truck_Drive : MonoBehaviour
 		GeneratePath();
 		
 		int ControlT = PlayerPrefs.GetInt("control123");
-		float flips = 0.0f;
+		float targetX = 0.0f;
 		MySpeed = rb.velocity.magnitude;
 		
-		float Devo;
+		float tiltAngle;
 		
 		if (ControlT == 1)
 		{
@@ -288,9 +288,9 @@ public class Truck_Drive : MonoBehaviour
 			        float dev;
 					dev = Input.acceleration.x;
 					
-					Devo = dev*60;
+					tiltAngle = dev*60;
 					
-					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler (0, Devo , 0), 10*Time.deltaTime);
+					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler (0, tiltAngle , 0), 10*Time.deltaTime);
 				
 					//direction of machine is to be increased
 				
@@ -298,20 +298,20 @@ public class Truck_Drive : MonoBehaviour
 					// Tilt: acceleration.x × 60 is used both as the yaw angle and as an x offset.
 					// The target x is clamped to the road, 2.0..7.8, and hitting an edge
 					// straightens the truck and costs 0.1 speed per frame.
-					flips = transform.position.x + Devo;
+					targetX = transform.position.x + tiltAngle;
 					
-					if(flips <2.0f)
+					if(targetX <2.0f)
 					{
-					flips = 2.0f;
+					targetX = 2.0f;
 					
 					float MS = MySpeed - 0.1f;
 					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler (0, 0 , 0), 10*Time.deltaTime);
 					rb.velocity = rb.velocity.normalized * MS;
 					}
 					
-					if (flips > 7.8f)
+					if (targetX > 7.8f)
 					{
-					flips = 7.8f;
+					targetX = 7.8f;
 					
 					float MS = MySpeed - 0.1f;
 					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler (0, 0 , 0), 10*Time.deltaTime);
@@ -320,7 +320,7 @@ public class Truck_Drive : MonoBehaviour
 					
 					// This lerp is scaled by deltaTime, so the steering rate does not depend on
 					// frame rate.
-					pos.x = Mathf.Lerp(pos.x, flips , 1.2f*Time.deltaTime);
+					pos.x = Mathf.Lerp(pos.x, targetX , 1.2f*Time.deltaTime);
 					rb.position = pos;
 					
 		}
@@ -330,11 +330,11 @@ public class Truck_Drive : MonoBehaviour
 		if (LeftCheck == true || Input.GetKey ("left"))
 		{
 			Vector3 pos = rb.position;
-			flips = transform.position.x - 0.2f;
+			targetX = transform.position.x - 0.2f;
 			
-					if(flips <2.0f)
+					if(targetX <2.0f)
 					{
-					flips = 2.0f;
+					targetX = 2.0f;
 					CAR_ROTATION = 0.0f;
 					float MS = MySpeed - 0.5f;
 					rb.velocity = rb.velocity.normalized * MS;
@@ -343,7 +343,7 @@ public class Truck_Drive : MonoBehaviour
 			
 			// The button lerp uses a fixed 0.8 per frame, so the steering speed depends on frame
 			// rate.
-			pos.x = Mathf.Lerp(pos.x, flips, 0.8f);
+			pos.x = Mathf.Lerp(pos.x, targetX, 0.8f);
 			rb.position = pos;
 			if (CAR_ROTATION > -10.0f)
 			{
@@ -358,19 +358,19 @@ public class Truck_Drive : MonoBehaviour
 		else if (RightCheck == true || Input.GetKey ("right"))
 		{
 			Vector3 pos = rb.position;
-			flips = transform.position.x + 0.2f;
+			targetX = transform.position.x + 0.2f;
 			
-			if(flips > 7.8f)
+			if(targetX > 7.8f)
 					{
-					flips = 7.8f;
-					pos.x = Mathf.Lerp(pos.x, flips, 1.0f);
+					targetX = 7.8f;
+					pos.x = Mathf.Lerp(pos.x, targetX, 1.0f);
 					rb.position = pos;
 					CAR_ROTATION = 0.0f;
 					float MS = MySpeed - 0.5f;
 					rb.velocity = rb.velocity.normalized * MS;
 					}
 			
-			pos.x = Mathf.Lerp(pos.x, flips, 0.8f);
+			pos.x = Mathf.Lerp(pos.x, targetX, 0.8f);
 			
 			if (CAR_ROTATION < 10.0f)
 			{
@@ -386,23 +386,23 @@ public class Truck_Drive : MonoBehaviour
 		else
 		{
 			Vector3 pos = rb.position;
-			flips = transform.position.x;
+			targetX = transform.position.x;
 			
-			if(flips <2.0f)
+			if(targetX <2.0f)
 					{
-					flips = 2.0f;
+					targetX = 2.0f;
 						float MS = MySpeed - 0.5f;
 						rb.velocity = rb.velocity.normalized * MS;
 					}
 			
-			if(flips > 7.8f)
+			if(targetX > 7.8f)
 					{
-					flips = 7.8f;
+					targetX = 7.8f;
 						float MS = MySpeed - 0.5f;
 						rb.velocity = rb.velocity.normalized * MS;
 					}
 			
-			pos.x = Mathf.Lerp(pos.x, flips, 0.8f);
+			pos.x = Mathf.Lerp(pos.x, targetX, 0.8f);
 			
 			rb.position = pos;
 			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler (0, 0, 0), 10*Time.deltaTime);
@@ -473,8 +473,8 @@ public class Truck_Drive : MonoBehaviour
 	{
 	if(hit.collider.gameObject.tag == "Enemy")
 	{
-	GameObject theRedBall = hit.collider.gameObject;
-	AutoEnemy goComponent = theRedBall.GetComponent<AutoEnemy>();
+	GameObject hitCar = hit.collider.gameObject;
+	AutoEnemy goComponent = hitCar.GetComponent<AutoEnemy>();
 		if(goComponent)
 		{
 		   if(goComponent.givePoint == 1)
@@ -491,8 +491,8 @@ public class Truck_Drive : MonoBehaviour
 	{
 	if(hit.collider.gameObject.tag == "Enemy")
 	{
-	GameObject theRedBall = hit.collider.gameObject;
-	AutoEnemy goComponent = theRedBall.GetComponent<AutoEnemy>();
+	GameObject hitCar = hit.collider.gameObject;
+	AutoEnemy goComponent = hitCar.GetComponent<AutoEnemy>();
 		if(goComponent)
 		{
 		   if(goComponent.givePoint == 1)
@@ -775,7 +775,7 @@ void generateTraffic()
 		GameObject[] objs = GameObject.FindGameObjectsWithTag("Enemy");
 		
 				int Ra;
-		foreach (GameObject bala in objs)
+		foreach (GameObject car in objs)
 		{
 		 
 		       Ra = Random.Range(150, 200);
@@ -783,17 +783,17 @@ void generateTraffic()
 		       LastCarZ = transform.position.z + Ra;
 		       
 		       
-		       float dis = transform.position.z - bala.transform.position.z;
+		       float dis = transform.position.z - car.transform.position.z;
 		       
 		       
 		       // Recycling rule: a car more than 20 units behind the truck, or more than 1000
 		       // ahead, is moved to between 250 and 299 units ahead. Random.Range(150, 200) on
 		       // ints excludes 200, and 100 is added on top. Cars are reused, never destroyed, so
 		       // the traffic count stays fixed.
-		       if(dis > 20.0f || bala.transform.position.z - transform.position.z > 1000.0f)
+		       if(dis > 20.0f || car.transform.position.z - transform.position.z > 1000.0f)
 		       {
-		       float spawnPointIndex = Random.Range(2.5f, 7.6f);
-		       bala.transform.position = new Vector3(spawnPointIndex, 2.3f, LastCarZ + 100);
+		       float spawnX = Random.Range(2.5f, 7.6f);
+		       car.transform.position = new Vector3(spawnX, 2.3f, LastCarZ + 100);
 		   	}
 		   	     
 		}
@@ -807,7 +807,7 @@ void generateTraffic()
 		GameObject[] objs = GameObject.FindGameObjectsWithTag("Enemy");
 		
 				int Ra;
-		foreach (GameObject bala in objs)
+		foreach (GameObject car in objs)
 		{
 		 
 		       Ra = Random.Range(150, 200);
@@ -815,13 +815,13 @@ void generateTraffic()
 		       LastCarZ = transform.position.z + Ra;
 		       
 		       
-		       float dis = transform.position.z - bala.transform.position.z;
+		       float dis = transform.position.z - car.transform.position.z;
 		       
 		       
-		       if(dis > 20.0f || bala.transform.position.z - transform.position.z > 1000.0f)
+		       if(dis > 20.0f || car.transform.position.z - transform.position.z > 1000.0f)
 		       {
-		       float spawnPointIndex = Random.Range(2.5f, 7.6f);
-		       bala.transform.position = new Vector3(spawnPointIndex, 2.3f, LastCarZ + 100);
+		       float spawnX = Random.Range(2.5f, 7.6f);
+		       car.transform.position = new Vector3(spawnX, 2.3f, LastCarZ + 100);
 		   	}
 		   	     
 		}
@@ -834,7 +834,7 @@ void generateTraffic()
 		GameObject[] objs = GameObject.FindGameObjectsWithTag("Enemy");
 		
 				int Ra;
-		foreach (GameObject bala in objs)
+		foreach (GameObject car in objs)
 		{
 		 
 		       Ra = Random.Range(150, 200);
@@ -842,15 +842,15 @@ void generateTraffic()
 		       LastCarZ = transform.position.z + Ra;
 		       
 		       
-		       float dis = transform.position.z - bala.transform.position.z;
+		       float dis = transform.position.z - car.transform.position.z;
 		       
 		       
 		       // Right-side traffic is reset once more than 800 ahead and placed 300 to 349 ahead,
 		       // in x 5.5..7.7.
-		       if(dis > 20.0f || bala.transform.position.z - transform.position.z > 800.0f)
+		       if(dis > 20.0f || car.transform.position.z - transform.position.z > 800.0f)
 		       {
-		       float spawnPointIndex = Random.Range(5.5f, 7.7f);
-		       bala.transform.position = new Vector3(spawnPointIndex, 2.3f, LastCarZ + 150);
+		       float spawnX = Random.Range(5.5f, 7.7f);
+		       car.transform.position = new Vector3(spawnX, 2.3f, LastCarZ + 150);
 		   	}
 		   	     
 		}
@@ -865,7 +865,7 @@ void generateTraffic()
 		GameObject[] objs = new[] { "Rev_car1", "Rev_car2", "Rev_car3", "Rev_car4", "Rev_car5", "Enemy_bus" }.SelectMany(GameObject.FindGameObjectsWithTag).ToArray();
 		
 				int Ra;
-		foreach (GameObject bala in objs)
+		foreach (GameObject car in objs)
 		{
 		 
 		       Ra = Random.Range(150, 200);
@@ -873,15 +873,15 @@ void generateTraffic()
 		       LastCarZ = transform.position.z + Ra;
 		       
 		       
-		       float dis = transform.position.z - bala.transform.position.z;
+		       float dis = transform.position.z - car.transform.position.z;
 		       
 		       
 		       // Oncoming traffic is reset the same way and placed 250 to 299 ahead, in x
 		       // 2.5..4.5.
-		       if(dis > 20.0f || bala.transform.position.z - transform.position.z > 800.0f)
+		       if(dis > 20.0f || car.transform.position.z - transform.position.z > 800.0f)
 		       {
-		       float spawnPointIndex = Random.Range(2.5f, 4.5f);
-		       bala.transform.position = new Vector3(spawnPointIndex, 2.3f, LastCarZ + 100);
+		       float spawnX = Random.Range(2.5f, 4.5f);
+		       car.transform.position = new Vector3(spawnX, 2.3f, LastCarZ + 100);
 		   	}
 		   	     
 		}
@@ -896,9 +896,9 @@ void generateTraffic()
 		while(true)
 		{
 			
-			float spawnPointIndex = Random.Range(2.5f, 7.4f);
+			float spawnX = Random.Range(2.5f, 7.4f);
 				
-				Vector3 pos = new Vector3(spawnPointIndex, 2.5f, transform.position.z + 200);
+				Vector3 pos = new Vector3(spawnX, 2.5f, transform.position.z + 200);
 				Instantiate(Coin_Prefab, pos, Quaternion.Euler(90,0,0));
 			yield return new WaitForSeconds(1);
 		}
@@ -1045,12 +1045,12 @@ void generateTraffic()
 
 public void gameOverMenu()
 {
-                GameObject tempPermissionObject = GameObject.Find("forADD");
-               if (tempPermissionObject)
+                GameObject forADD = GameObject.Find("forADD");
+               if (forADD)
                {
             	   
-                       GoogleMobileAdsDemoScript tempPermission = tempPermissionObject.GetComponent<GoogleMobileAdsDemoScript>();
-                       tempPermission.showI();
+                       GoogleMobileAdsDemoScript add1 = forADD.GetComponent<GoogleMobileAdsDemoScript>();
+                       add1.showI();
                }
                                 
 				GameObject g1 = GameObject.Find("forSound");
@@ -1059,11 +1059,11 @@ public void gameOverMenu()
                 sc1.StopCarEngineSound();
                 
                 
-			// Breakdown weights: km×10, speed×1, coins×5, overtakes×50. Only the coin part (cout)
+			// Breakdown weights: km×10, speed×1, coins×5, overtakes×50. Only the coin part (coinGain)
 			// is added to saved money.
 			float GameRun = distanceTravelled * 10;
 			float speedGain = SpeedUpCount * 1;
-			float cout = CoinAmount * 5;
+			float coinGain = CoinAmount * 5;
 			float overGain = overTake * 50;
 				
 				// In WayMode 3 nothing is tallied. No money is added and this component is not
@@ -1086,12 +1086,12 @@ public void gameOverMenu()
 				TotalDistanceT1.text = GameRun.ToString("0");
 				TotalOvertakeT2.text = overGain.ToString("0");
 				TotalSpeedT3.text = speedGain.ToString("0");
-				TotalcoisT4.text = cout.ToString("0");
+				TotalcoisT4.text = coinGain.ToString("0");
 				
-				Finalscore.text = (GameRun + speedGain + cout + overGain).ToString("0");
+				Finalscore.text = (GameRun + speedGain + coinGain + overGain).ToString("0");
 				
 			float oldMoney = PlayerPrefs.GetFloat("TotalMoney");
-			float newMoney = oldMoney + cout;
+			float newMoney = oldMoney + coinGain;
 			PlayerPrefs.SetFloat("TotalMoney",newMoney);
 			
 			// Removing this component stops Update and FixedUpdate, so scoring and spawning freeze
@@ -1161,12 +1161,12 @@ public void ReloadScene()
 
 public void mainMenu()
 {
-                GameObject tempPermissionObject = GameObject.Find("forADD");
-               if (tempPermissionObject)
+                GameObject forADD = GameObject.Find("forADD");
+               if (forADD)
                {
             	   
-                       GoogleMobileAdsDemoScript tempPermission = tempPermissionObject.GetComponent<GoogleMobileAdsDemoScript>();
-                       tempPermission.showI();
+                       GoogleMobileAdsDemoScript add1 = forADD.GetComponent<GoogleMobileAdsDemoScript>();
+                       add1.showI();
                }
 		int soundImage = PlayerPrefs.GetInt("soundImage");
 				
