@@ -285,10 +285,7 @@ public class Truck_Drive : MonoBehaviour
 			        LeftBT.enabled = false;
 			        RightBT.enabled = false;
 			        //change for to device rotation direction..
-			        float dev;
-					dev = Input.acceleration.x;
-					
-					tiltAngle = dev*60;
+					tiltAngle = Input.acceleration.x*60;
 					
 					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler (0, tiltAngle , 0), 10*Time.deltaTime);
 				
@@ -668,8 +665,7 @@ public class Truck_Drive : MonoBehaviour
 		}
 		
 		// A constant +z push every physics step keeps the truck moving forward even without gas.
-		Vector3 vel = new Vector3(0,0,10);
-		rb.AddForce(vel);
+		rb.AddForce(new Vector3(0,0,10));
 		
 		
 		// The speed text is the rounded rigidbody speed × 4. Example: magnitude 24.6 rounds to 25
@@ -1377,18 +1373,15 @@ void GeneratePath()
 			}
 			if(CURENT_TRACK == 1)
 			{
-				Vector3 pos4 =  new Vector3(4.3f, 5.9f, PATH_1.transform.position.z + 198.99f);
-				PATH_1.transform.position = pos4;
+				PATH_1.transform.position = new Vector3(4.3f, 5.9f, PATH_1.transform.position.z + 198.99f);
 			}
 			else if(CURENT_TRACK == 2)
 			{
-				Vector3 pos4 =  new Vector3(4.3f, 5.9f, PATH_2.transform.position.z + 198.99f);
-				PATH_2.transform.position = pos4;
+				PATH_2.transform.position = new Vector3(4.3f, 5.9f, PATH_2.transform.position.z + 198.99f);
 			}
 			else if(CURENT_TRACK == 3)
 			{
-				Vector3 pos4 =  new Vector3(4.3f, 5.9f, PATH_3.transform.position.z + 198.99f);
-				PATH_3.transform.position = pos4;
+				PATH_3.transform.position = new Vector3(4.3f, 5.9f, PATH_3.transform.position.z + 198.99f);
 			}
 		}
 	}
